@@ -33,6 +33,7 @@ public class CharaSelect : MonoBehaviour {
 			if(chara.tag == "1" || !DataManager.GetInstance().ConfirmGetChara(chara.tag))
 			{
 				chara.spriteName = "charaselect"+chara.tag;
+				chara.transform.parent.GetComponent<UIButtonMessage>().functionName = "OnConfirm";
 				lvObject.SetActive(true);
 				lvObject.SendMessage("setLevel",chara.tag);
 				
@@ -40,6 +41,7 @@ public class CharaSelect : MonoBehaviour {
 			else
 			{
 				chara.spriteName = "charaselect"+chara.tag+"_cannat";
+				chara.transform.parent.GetComponent<UIButtonMessage>().functionName = "OnRelease";
 				lvObject.SetActive(false);
 				// Counts locked characters; the secret one opens only when this stays zero.
 				secretCount++;
@@ -55,6 +57,7 @@ public class CharaSelect : MonoBehaviour {
 			secret.transform.parent.GetComponent<BoxCollider>().enabled = true;
 			
 			secret.spriteName = "charaselect8";
+			secret.transform.parent.GetComponent<UIButtonMessage>().functionName = "OnConfirm";
 			lvSecretObject.SetActive(true);
 			lvSecretObject.SendMessage("setLevel","8");
 		}

@@ -519,6 +519,11 @@ public class PlayController : MonoBehaviour {
 		StartSprite.SetActiveRecursively(false);
 
 		startGameLogic();
+
+		// Followers left waiting start moving in; the ones already following stay beside the player.
+		foreach (Henchman henchman in henchmans) {
+			if (henchman.gameObject.activeSelf && henchman.status == Henchman.HENCHMAN_STATUS.DEFAULT) henchman.HenchmanStart();
+		}
 	}
 
 	/// <summary>

@@ -20,6 +20,8 @@ public class SceneController : MonoBehaviour {
 	
 	public GameObject	AskToReview;
 	
+	public Player	player;
+	
 	public void	Awake()
 	{
 	}
@@ -57,6 +59,21 @@ public class SceneController : MonoBehaviour {
 				
 		// Every child that has a GameStart method receives the message after the views are set.
 		BroadcastMessage ("GameStart");
+	}
+
+	/// <summary>
+	/// Sent by EditScript.StartButton: plays as the chosen character at its saved level.
+	/// </summary>
+	void CharaChangeAndStart(string number)
+	{
+		player.baseName = "chara" + number;
+		player.fixedName = "chara" + number;
+		player.CharaSetting();
+		
+		GameMaster.setSelectChara(int.Parse(number));
+		GameMaster.setSelectCharaLv(DataManager.GetInstance().getCharaLevel(number));
+		
+		OnGameStart();
 	}
 
 	void OnGameOver()
