@@ -39,7 +39,8 @@ public sealed class Game : IDisposable
 	public string Shown(string name) => Run("show").Split('\n').Select(l => l.Trim())
 		.Where(l => l.StartsWith(name + ": ")).Select(l => l.Substring(name.Length + 2)).FirstOrDefault();
 
-	public GameObject Object(string name) => Engine.All().First(g => g.name == name);
+	/// <summary>The object of that name, an active one first.</summary>
+	public GameObject Object(string name) => Engine.All().Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).First();
 	public T Get<T>(string name) => Object(name).GetComponent<T>();
 
 	/// <summary>From the title to a run with character n.</summary>
