@@ -8,9 +8,13 @@ public class GameConsole
 {
 	public const string Help = "commands: click NAME | tap | key NAME | touch A B | leave A B | wait SECONDS | show";
 
-	/// <summary>Builds the scene, activates it and runs the first frame, where the game starts.</summary>
-	public GameConsole()
+	/// <summary>
+	/// Builds the scene, activates it and runs the first frame, where the game starts. Saved values
+	/// are kept in the file named.
+	/// </summary>
+	public GameConsole(string saves = "PlayerPrefs.txt")
 	{
+		PlayerPrefs.FilePath = saves;
 		Root = GameScene.Build();
 		Root.SetActive(true);
 		Engine.Frame();

@@ -116,9 +116,8 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
+		public void Play() => Debug.Log($"[music] {gameObject.name} plays");
+		public void Stop() => Debug.Log($"[music] {gameObject.name} stops");
 		public void PlayOneShot(AudioClip clip) => Debug.Log($"[sound] {clip.name}");
 	}
 

@@ -19,9 +19,8 @@ public sealed class Game : IDisposable
 	public Game(params (string key, int value)[] saved)
 	{
 		File.WriteAllLines(prefs, saved.Select(s => $"{s.key}={s.value}"));
-		PlayerPrefs.FilePath = prefs;
 		Console.SetOut(output);
-		Host = new GameConsole();
+		Host = new GameConsole(prefs);
 	}
 
 	public GameConsole Host { get; }

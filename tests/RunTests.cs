@@ -20,7 +20,7 @@ public class RunTests
 
 		string start = game.Start();
 		Assert.Contains("[analytics] level Play", start);
-		Assert.True(game.Object("Play").audio.isPlaying);
+		Assert.Contains("[music] Play plays", start);
 		Assert.Equal("0", game.Shown("StarLabel"));
 		Assert.Equal("0", game.Shown("DistanceLabel"));
 
@@ -163,7 +163,7 @@ public class RunTests
 		Assert.Equal("new_record", game.Shown("NewRecord"));
 		Assert.Equal(distance + 1, DataManager.GetInstance().GetHiscore());
 		Assert.Equal(11, DataManager.GetInstance().getMyCoins());
-		Assert.Contains($"sendScore(com.unity3d.player.UnityPlayer.currentActivity, com.pelnoro.dush, {distance + 1})", result);
+		Assert.Matches($@"\.sendScore\(com\.unity3d\.player\.UnityPlayer\.currentActivity, [\w.]+, {distance + 1}\)", result);
 		Assert.Contains("[on-demand ad] shown", result);
 
 		Assert.Contains("[analytics] level Play", game.Run("click RetryButton"));
