@@ -260,5 +260,7 @@ public class Henchman : Character {
 		// |
 		// | 低負荷化の為の無効化
 		disable = false;
+		// A follower picked up in an earlier run waits to be touched again.
+		followFlg = false;
 	}
 }

@@ -72,6 +72,11 @@ public class RunTests
 		Assert.Equal(Henchman.HENCHMAN_STATUS.FOLLOWING, third.status);
 		Assert.Equal(third.RunningPositionX, third.transform.localPosition.x);
 
+		PlainEnemies(game);
+		game.Run("wait 4", "touch Player Enemy", "touch EndLine Enemy", "wait 4", "touch Player Enemy", "wait 0.6");
+		game.Run("click RetryButton", "wait 2.1");
+		Assert.Equal(Henchman.HENCHMAN_STATUS.MOVING, third.status);
+
 		Vector3 waiting = new Vector3(1500, -100, 0);
 		Assert.NotEqual(waiting, fourth.transform.localPosition);
 		game.Run("touch EndLine Henchman4");
