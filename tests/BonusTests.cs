@@ -4,8 +4,6 @@ using Xunit;
 
 public class BonusTests
 {
-	static int Spawned(string template) => Engine.All().Count(g => g.name == template + "(Clone)" && g.activeInHierarchy);
-
 	static void Spawn(Game game, string message, int times = 1)
 	{
 		for (int i = 0; i < times; i++) game.Object("Generator").SendMessage(message);
@@ -64,8 +62,8 @@ public class BonusTests
 
 		game.Run("wait 4", "click RendaButton", "click RendaButton");
 		Assert.Equal("2", game.Shown("StarLabel"));
-		Assert.Equal(0, Spawned("StarTemplate") + Spawned("FishTemplate") + Spawned("CatTemplate"));
-		Assert.Equal(1, Spawned("EnemyTemplate") + Spawned("EnemyFallTemplate") + Spawned("EnemyRunningTemplate"));
+		Assert.Equal(0, Game.Spawned("StarTemplate") + Game.Spawned("FishTemplate") + Game.Spawned("CatTemplate"));
+		Assert.Equal(1, Game.Spawned("EnemyTemplate") + Game.Spawned("EnemyFallTemplate") + Game.Spawned("EnemyRunningTemplate"));
 		game.Run("touch Player Enemy", "wait 1.1");
 		Assert.Equal(0, game.Object("Enemies").transform.childCount);
 
@@ -77,7 +75,7 @@ public class BonusTests
 		Assert.All(game.Get<PlayController>("Play").Fish, f => Assert.Equal("uo_waku_2", f.spriteName));
 		Assert.True(game.Get<Player>("Player").invincibleFlg);
 		game.Run("wait 2");
-		Assert.Equal(1, Spawned("StarTemplate"));
+		Assert.Equal(1, Game.Spawned("StarTemplate"));
 	}
 
 	[Fact]
@@ -97,12 +95,12 @@ public class BonusTests
 		Assert.False(game.Object("BottomStage").activeSelf);
 		Assert.False(game.Object("Henchman1").activeSelf);
 		Assert.False(game.Object("GigantButton").activeSelf);
-		Assert.Equal(2, Spawned("RoofTemplate1") + Spawned("RoofTemplate2"));
-		Assert.Equal(2, Spawned("StarTemplate"));
+		Assert.Equal(2, Game.Spawned("RoofTemplate1") + Game.Spawned("RoofTemplate2"));
+		Assert.Equal(2, Game.Spawned("StarTemplate"));
 		Assert.Equal(300f, PlayController.moveSpeed);
 
 		game.Run("wait 6.1");
-		Assert.Equal(5, Spawned("RoofTemplate1") + Spawned("RoofTemplate2"));
+		Assert.Equal(5, Game.Spawned("RoofTemplate1") + Game.Spawned("RoofTemplate2"));
 		Assert.False(game.Object("BonusEndArrow").activeSelf);
 		game.Run("wait 2");
 		Assert.True(game.Object("BonusEndArrow").activeSelf);

@@ -42,6 +42,9 @@ public sealed class Game : IDisposable
 	public GameObject Object(string name) => Engine.All().Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).First();
 	public T Get<T>(string name) => Object(name).GetComponent<T>();
 
+	/// <summary>How many active copies of the template the game has spawned.</summary>
+	public static int Spawned(string template) => Engine.All().Count(g => g.name == template + "(Clone)" && g.activeInHierarchy);
+
 	/// <summary>From the title to a run with character n.</summary>
 	public string Start(int n = 1) => Run("click StartButton", "click chara" + n, "click PlayButton");
 

@@ -6,9 +6,6 @@ public class RunTests
 {
 	static int Children(Game game, string name) => game.Object(name).transform.childCount;
 
-	static int Spawned(Game game, string template) =>
-		Engine.All().Count(g => g.name == template + "(Clone)" && g.activeInHierarchy);
-
 	/// <summary>Only the plain enemy spawns, so a touch is a hit.</summary>
 	static void PlainEnemies(Game game) =>
 		game.Get<Generator>("Generator").EnemyObjs = new[] { game.Object("EnemyTemplate") };
@@ -31,9 +28,9 @@ public class RunTests
 		Assert.False(game.Object("StartSprite").activeSelf);
 
 		game.Run("wait 9");
-		Assert.Equal(4, Spawned(game, "StarTemplate"));
-		Assert.Equal(1, Spawned(game, "FishTemplate"));
-		Assert.Equal(1, Spawned(game, "CatTemplate"));
+		Assert.Equal(4, Game.Spawned("StarTemplate"));
+		Assert.Equal(1, Game.Spawned("FishTemplate"));
+		Assert.Equal(1, Game.Spawned("CatTemplate"));
 		Assert.Equal(2, Children(game, "Enemies"));
 		Assert.Equal(360f, PlayController.moveSpeed, 0.01f);
 
