@@ -489,7 +489,7 @@ public class PlayController : MonoBehaviour {
 
 		scoreStar = 0;
 		ScoreStarLabel.SendMessage("setNumber", scoreStar);
-		tmpDistance = 0f;
+		tmpDistance = BackLayerStreet.transform.localPosition.x * -1;
 		scoreDistance = 0;
 		ScoreDistanceLabel.SendMessage("setNumber", (int)scoreDistance);
 

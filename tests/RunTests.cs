@@ -170,6 +170,7 @@ public class RunTests
 
 		Assert.Contains("[analytics] level Play", game.Run("click RetryButton"));
 		Assert.Equal("0", game.Shown("StarLabel"));
+		Assert.Equal("0", game.Shown("DistanceLabel"));
 		game.Run("wait 6.1", "touch Player Enemy", "wait 0.6", "click TopButton");
 		Assert.Equal((distance + 1).ToString(), game.Shown("HiScoreLabel"));
 		Assert.Equal("11", game.Shown("CoinsLabel"));
