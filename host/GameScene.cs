@@ -167,7 +167,9 @@ public static class GameScene
 		player.PlasterEffect = Sprite("PlasterEffect", play, "plaster").gameObject;
 		player.PlasterEffect.AddComponent<PlasterScript>().position = playerObject.transform;
 		player.JumpEffect1 = Sprite("JumpEffect1", play, "effect_jump1").gameObject;
+		player.JumpEffect1.AddComponent<Effect>();
 		player.JumpEffect2 = Sprite("JumpEffect2", play, "effect_jump2").gameObject;
+		player.JumpEffect2.AddComponent<Effect>();
 		player.BlinkInterval = 0.1f;
 		player.DamageBlinkCount = 10;
 		player.GigantEndBlinkCount = 10;

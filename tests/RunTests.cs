@@ -43,8 +43,10 @@ public class RunTests
 	{
 		using Game game = new Game(("confirmcharacter2", 1), ("levelchara2", 2));
 		game.Start(2);
+		Assert.Null(game.Shown("JumpEffect1") ?? game.Shown("JumpEffect2"));
 
 		string jumps = game.Run("tap");
+		Assert.Equal("effect_jump1", game.Shown("JumpEffect1"));
 		Assert.Equal("henchman1_1", game.Shown("Henchman1"));
 		game.Run("wait 0.15");
 		Assert.Equal("henchman1_2", game.Shown("Henchman1"));
