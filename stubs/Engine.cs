@@ -87,7 +87,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
-		public AudioSource audio => gameObject.audio;
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public Collider collider => gameObject.collider;
 
@@ -407,12 +406,6 @@ namespace UnityEngine
 		static object Remap(object value, Dictionary<object, object> map)
 		{
 			if (value is Object o && map.TryGetValue(o, out object copy)) return copy;
-			if (value is Array array && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
-			{
-				Array copied = (Array)array.Clone();
-				for (int i = 0; i < copied.Length; i++) copied.SetValue(Remap(copied.GetValue(i), map), i);
-				return copied;
-			}
 			return value;
 		}
 

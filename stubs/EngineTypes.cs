@@ -28,7 +28,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-		public override string ToString() => $"({x}, {y}, {z})";
 	}
 
 	public struct Quaternion
@@ -37,31 +36,20 @@ namespace UnityEngine
 
 		public static Quaternion identity => new Quaternion { w = 1 };
 
-		/// <summary>Turns about z, then x, then y, by the angles in degrees.</summary>
+		/// <summary>A turn about z by euler.z degrees; every caller turns about z only.</summary>
 		public static Quaternion Euler(Vector3 euler)
 		{
-			double r = Math.PI / 360;
-			double cx = Math.Cos(euler.x * r), sx = Math.Sin(euler.x * r);
-			double cy = Math.Cos(euler.y * r), sy = Math.Sin(euler.y * r);
-			double cz = Math.Cos(euler.z * r), sz = Math.Sin(euler.z * r);
-			return new Quaternion
-			{
-				x = (float)(cz * cy * sx + cx * sy * sz),
-				y = (float)(cz * cx * sy - cy * sx * sz),
-				z = (float)(cy * cx * sz - cz * sy * sx),
-				w = (float)(cy * cx * cz + sy * sx * sz),
-			};
+			double half = euler.z * Math.PI / 360;
+			return new Quaternion { z = (float)Math.Sin(half), w = (float)Math.Cos(half) };
 		}
 	}
 
 	public struct Rect
 	{
-		public float x, y, width, height;
+		public float width, height;
 
 		public Rect(float x, float y, float width, float height)
 		{
-			this.x = x;
-			this.y = y;
 			this.width = width;
 			this.height = height;
 		}
@@ -69,7 +57,6 @@ namespace UnityEngine
 
 	public struct Ray
 	{
-		public Vector3 origin, direction;
 	}
 
 	public struct RaycastHit
@@ -128,7 +115,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = position, direction = Vector3.forward };
+		public Ray ScreenPointToRay(Vector3 position) => new Ray();
 	}
 
 	public static class Time
@@ -189,7 +176,6 @@ namespace UnityEngine
 		/// <summary>The file the values are kept in; setting it reads that file anew.</summary>
 		public static string FilePath
 		{
-			get => path;
 			set { path = value; values = null; }
 		}
 

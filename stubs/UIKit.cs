@@ -48,7 +48,7 @@ public class UICamera : MonoBehaviour
 	public static Camera currentCamera = new Camera();
 }
 
-/// <summary>On a click, sends functionName with this button's object to target (or to itself).</summary>
+/// <summary>On a click, sends functionName with this button's object to target.</summary>
 public class UIButtonMessage : MonoBehaviour
 {
 	public GameObject target;
@@ -56,6 +56,6 @@ public class UIButtonMessage : MonoBehaviour
 
 	void OnClick()
 	{
-		(target ?? gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }

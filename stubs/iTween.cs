@@ -9,7 +9,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeOutQuad }
-	public enum LoopType { none, loop }
+	public enum LoopType { loop }
 
 	Hashtable args;
 	bool turn, local;
@@ -38,13 +38,12 @@ public class iTween : MonoBehaviour
 		tween.args = args;
 		tween.turn = turn;
 		tween.local = args["islocal"] is true;
-		tween.duration = Convert.ToSingle(args["time"] ?? 1f);
+		tween.duration = Convert.ToSingle(args["time"]);
 		Quaternion q = target.transform.rotation;
 		tween.from = turn ? new Vector3(0, 0, (float)(2 * Math.Atan2(q.z, q.w) * 180 / Math.PI))
 			: tween.local ? target.transform.localPosition : target.transform.position;
 		Vector3 to = args["position"] is Vector3 position ? position : tween.from;
 		if (args["x"] != null) to.x = Convert.ToSingle(args["x"]);
-		if (args["y"] != null) to.y = Convert.ToSingle(args["y"]);
 		if (args["z"] != null) to.z = Convert.ToSingle(args["z"]);
 		tween.to = to;
 	}
