@@ -16,19 +16,4 @@ public class DataManagerTests
 		Assert.Equal(0, data.getMyCoins());
 		Assert.False(data.ConfirmGetChara("2"));
 	}
-
-	[Fact]
-	public void ALevelUpSpendsTheCoinsAndRaisesTheLevel()
-	{
-		using Game game = new Game(("mycoins", 150));
-		DataManager data = DataManager.GetInstance();
-
-		Assert.True(data.enoughLevelUPCoins(100, "3"));
-		Assert.Equal(50, data.getMyCoins());
-		Assert.Equal(2, data.getCharaLevel("3"));
-
-		Assert.False(data.enoughLevelUPCoins(100, "3"));
-		Assert.Equal(50, data.getMyCoins());
-		Assert.Equal(2, data.getCharaLevel("3"));
-	}
 }

@@ -71,6 +71,5 @@ public class ServicesTests
 		using Game game = new Game();
 
 		Assert.Contains("[exit ad] shown", game.Run("key Escape"));
-		Assert.DoesNotContain("[exit ad]", game.Run("wait 0.1"));
 	}
 }

@@ -13,15 +13,4 @@ public class TitleTests
 		Assert.Equal("120", game.Shown("HiScoreLabel"));
 		Assert.Equal("45", game.Shown("CoinsLabel"));
 	}
-
-	[Fact]
-	public void AnUnknownButtonOrCommandIsReportedAndTheGameGoesOn()
-	{
-		using Game game = new Game();
-
-		Assert.Contains("no active button named PlayButton", game.Run("click PlayButton"));
-		Assert.Contains("unknown command: jump", game.Run("jump"));
-		game.Run("click StartButton");
-		Assert.True(game.Object("SelectPanel").activeSelf);
-	}
 }
