@@ -429,7 +429,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours)
 			{
 				foreach (Routine r in b.routines.ToList().Where(r => !r.done && r.frame < frameCount && r.until <= Time.time))
-					if (!r.done) Step(b, r);
+					Step(b, r);
 				b.routines.RemoveAll(r => r.done);
 			}
 			foreach (GameObject g in All().Where(g => g.activeInHierarchy && g.rigidbody != null))
