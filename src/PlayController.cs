@@ -289,7 +289,7 @@ public class PlayController : MonoBehaviour {
 		// dropped and at most one point is added per call.
 		if(GameMaster.IsPlay() && now >= (AddScoreDistanceNum + tmpDistance)){
 			scoreDistance++;
-			ScoreDistanceLabel.SendMessage("setNumber", (int)scoreDistance);
+			ScoreDistanceLabel.SendMessage("setNumber", scoreDistance);
 			tmpDistance = now;
 		}
 	}
@@ -481,8 +481,8 @@ public class PlayController : MonoBehaviour {
 
 		isBonusMode = false;
 		moveSpeed = InitMoveSpeed;
-		// The cast and index assume the level is a valid index into InitJumpValue.
-		jumpValue = InitJumpValue[(int)GameMaster.getSelectCharaLv()];
+		// The index assumes the level is a valid index into InitJumpValue.
+		jumpValue = InitJumpValue[GameMaster.getSelectCharaLv()];
 
 		// スコア初期化
 		Score.Init();
@@ -491,7 +491,7 @@ public class PlayController : MonoBehaviour {
 		ScoreStarLabel.SendMessage("setNumber", scoreStar);
 		tmpDistance = BackLayerStreet.transform.localPosition.x * -1;
 		scoreDistance = 0;
-		ScoreDistanceLabel.SendMessage("setNumber", (int)scoreDistance);
+		ScoreDistanceLabel.SendMessage("setNumber", scoreDistance);
 
 		// 時間進める
 		Time.timeScale = 1;
