@@ -141,9 +141,9 @@ public class Generator : MonoBehaviour {
 	/// <summary>
 	/// 屋根を生成します
 	/// </summary>
-	void RoofGenerate(bool isFist){
+	void RoofGenerate(bool isFirst){
 		
-		if(isFist){
+		if(isFirst){
 			// The opening pair sits at x 0 and 900. Their stars pass roof 0, so the roof 4 and
 			// roof 6 adjustments never apply here.
 			for(int roofIndex = 0; roofIndex < 2; roofIndex++){

@@ -85,7 +85,7 @@ public class PlayController : MonoBehaviour {
 	private float bonusTmpSpeed;	//ボーナス一時保存用
 
 	public static	bool	isBonusMode;	//ボーナスムードフラグ
-	private int		addRoodCnt;	//屋根カウント
+	private int		addRoofCnt;	//屋根カウント
 	private float	extensionGigantTime;//ジャイガメ状態延長時間
 
 	private bool	GigantButtonActiveFlag;	//ジャイガメボタン有効状態保存用
@@ -245,10 +245,10 @@ public class PlayController : MonoBehaviour {
 			if(GameMaster.IsPlay()) {
 				// The counter is reset in BonusStandby, so every bonus stage spawns
 				// LimitAddRoofNum roofs.
-				if(addRoodCnt < LimitAddRoofNum){
+				if(addRoofCnt < LimitAddRoofNum){
 					Generator.SendMessage("RoofGenerate",false);
-					addRoodCnt++;
-					if(addRoodCnt == LimitAddRoofNum){
+					addRoofCnt++;
+					if(addRoofCnt == LimitAddRoofNum){
 						// ArrowFlag lets OnBonusEnd cancel the arrow if the stage ends before the
 						// 2-second delay runs out.
 						ArrowFlag = true;
@@ -383,7 +383,7 @@ public class PlayController : MonoBehaviour {
 		// case.
 		GigantButtonActiveFlag = GigantButton.active;
 		GigantButton.SetActiveRecursively(false);
-		addRoodCnt = 0;
+		addRoofCnt = 0;
 	}
 	/// <summary>
 	/// ボーナスステージ スタート
